@@ -30,9 +30,14 @@ namespace StartPlayerAndroid.Tests
             return new Device(typeof(MainActivity).Assembly, m_DataFolder);
         }
 
+        private static string PlayersPath
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "players.xml"); }
+        }
+
         private static string PlayersFile
         {
-            get { return File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "players.xml")); }
+            get { return File.ReadAllText(PlayersPath); }
         }
 
         private static string Add(Device device, string name)
@@ -82,7 +87,7 @@ namespace StartPlayerAndroid.Tests
             Assert.Contains("row 1\n    textViewPlayerName: BO\n", screen);
             Assert.Equal(GenerateStartPlayer, Label(screen));
 
-            File.WriteAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "players.xml"), "not a list");
+            File.WriteAllText(PlayersPath, "not a list");
             screen = Start().Input(string.Empty);
             Assert.Contains("toast: There is an error in XML document", screen);
             Assert.DoesNotContain("row 0", screen);

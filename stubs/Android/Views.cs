@@ -16,9 +16,9 @@ namespace Android.Views
 
     public class View
     {
-        public int Id { get; set; }
+        internal int Id { get; set; }
         public object Tag { get; set; }
-        public ViewGroup Parent { get; internal set; }
+        internal ViewGroup Parent { get; set; }
 
         public event EventHandler Click;
 

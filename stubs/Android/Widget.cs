@@ -9,7 +9,7 @@ namespace Android.Widget
     public class TextView : View
     {
         public string Text { get; set; } = string.Empty;
-        public string Hint { get; set; }
+        internal string Hint { get; set; }
     }
 
     public class EditText : TextView
