@@ -99,7 +99,14 @@ namespace Android.Content.Res
         internal int Id(string name)
         {
             string path = "id/" + name.Substring(name.IndexOf('/') + 1);
-            return m_Paths.Single(p => p.Value == path).Key;
+            foreach (KeyValuePair<int, string> resource in m_Paths)
+            {
+                if (resource.Value == path)
+                {
+                    return resource.Key;
+                }
+            }
+            throw new ArgumentException("No id " + name);
         }
 
         internal XElement Load(int id)
